@@ -51,7 +51,7 @@ public class PlayerPrefsHandler : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		
+		AudioListener.volume = PlayerPrefs.GetInt("music");
 
 	}
 	public static string coinsPref = "coins";

@@ -152,7 +152,7 @@ public class NormalModeManager : MonoBehaviour
         else
         {
             AdManager.instance.ShowAd();
-            PlayerPrefs.SetInt((PlayerPrefsHandler.levelsUnlockPref + PlayerPrefs.GetInt("levelno")), 1);
+            PlayerPrefs.SetInt((PlayerPrefsHandler.levelsUnlockPref + (PlayerPrefs.GetInt("levelno") + 10 * StaticValuesOfGame.normalModeSceneNo)), 1);
             StaticValuesOfGame.objective = "You have Killed " + StaticValuesOfGame.requireKills + " Enemies.";
             PlayerPrefsHandler.SetStarsPref();
             StaticValuesOfGame.winMenuHeading = "YOU WON!";
@@ -171,7 +171,7 @@ public class NormalModeManager : MonoBehaviour
         else
         {
             AdManager.instance.ShowAd();
-            PlayerPrefs.SetInt((PlayerPrefsHandler.levelsUnlockPref + PlayerPrefs.GetInt("levelno")), 1);
+            PlayerPrefs.SetInt((PlayerPrefsHandler.levelsUnlockPref + (PlayerPrefs.GetInt("levelno") + 10 * StaticValuesOfGame.normalModeSceneNo)), 1);
             StaticValuesOfGame.isTimeScaleOverride = true;
             StaticValuesOfGame.overrideTimeScaleVal = 0;
             PlayerPrefsHandler.SetStarsPref();
@@ -193,7 +193,7 @@ public class NormalModeManager : MonoBehaviour
             if(StaticValuesOfGame.allyHealth > 0)
             {
                 AdManager.instance.ShowAd();
-                PlayerPrefs.SetInt((PlayerPrefsHandler.levelsUnlockPref + PlayerPrefs.GetInt("levelno")), 1);
+                PlayerPrefs.SetInt((PlayerPrefsHandler.levelsUnlockPref + (PlayerPrefs.GetInt("levelno") + 10 * StaticValuesOfGame.normalModeSceneNo)), 1);
                 StaticValuesOfGame.isTimeScaleOverride = true;
                 StaticValuesOfGame.overrideTimeScaleVal = 0;
                 PlayerPrefsHandler.SetStarsPref();
@@ -225,7 +225,7 @@ public class NormalModeManager : MonoBehaviour
         if(StaticValuesOfGame.isBossDead)
         {
             AdManager.instance.ShowAd();
-            PlayerPrefs.SetInt((PlayerPrefsHandler.levelsUnlockPref + PlayerPrefs.GetInt("levelno")), 1);
+            PlayerPrefs.SetInt((PlayerPrefsHandler.levelsUnlockPref + (PlayerPrefs.GetInt("levelno") + 10 * StaticValuesOfGame.normalModeSceneNo)), 1);
             StaticValuesOfGame.isTimeScaleOverride = true;
             StaticValuesOfGame.overrideTimeScaleVal = 0;
             PlayerPrefsHandler.SetStarsPref();
