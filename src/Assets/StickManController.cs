@@ -81,7 +81,7 @@ public class StickManController : MonoBehaviour {
 	void Update () {
 		healthBar.value = health;
 		bulletBar.value = gunRight.GetComponent<Weapon>().Bulletsleft;
-        if (health <= 0)
+        if (health <= 0 && !IsInvoking("EndTheGame"))
         {
             StaticValuesOfGame.timeScaleVal = 0.3f;
             Invoke("EndTheGame", 3f);

@@ -142,6 +142,7 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Engine.time + time));
+        public bool IsInvoking(string methodName) => Engine.invokes.Any(call => call.target == this && call.method == methodName);
 
         public static void print(object message) => System.Console.Error.WriteLine(message);
 

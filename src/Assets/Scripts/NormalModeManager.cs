@@ -157,6 +157,7 @@ public class NormalModeManager : MonoBehaviour
             PlayerPrefsHandler.SetStarsPref();
             StaticValuesOfGame.winMenuHeading = "YOU WON!";
             inputManager.ActivateChild("GameOverMenu");
+            enabled = false;
             StaticValuesOfGame.isTimeScaleOverride = true;
             StaticValuesOfGame.overrideTimeScaleVal = 0;
         }
@@ -178,6 +179,7 @@ public class NormalModeManager : MonoBehaviour
             StaticValuesOfGame.objective = "You have survived " + (StaticValuesOfGame.requireSurviveTime / 60) + "Minutes.";
             StaticValuesOfGame.winMenuHeading = "YOU WON!";
             inputManager.ActivateChild("GameOverMenu");
+            enabled = false;
         }
     }
 
@@ -200,6 +202,7 @@ public class NormalModeManager : MonoBehaviour
                 StaticValuesOfGame.objective = " WELLDONE! You have done a great job.";
                 StaticValuesOfGame.winMenuHeading = "YOU WON!";
                 inputManager.ActivateChild("GameOverMenu");
+                enabled = false;
             }
             else
             {
@@ -210,6 +213,7 @@ public class NormalModeManager : MonoBehaviour
                 StaticValuesOfGame.objective = " You failed to protect your ally!";
                 StaticValuesOfGame.winMenuHeading = "You Lose!";
                 inputManager.ActivateChild("GameOverMenu");
+                enabled = false;
             }
         }
     }
@@ -232,6 +236,7 @@ public class NormalModeManager : MonoBehaviour
             StaticValuesOfGame.objective = " WELLDONE! You defeated the grand boss. You are a Legend.";
             StaticValuesOfGame.winMenuHeading = "YOU WON!";
             inputManager.ActivateChild("GameOverMenu");
+            enabled = false;
         }
 
     }
