@@ -21,7 +21,7 @@ public class PauseMenuControllerNormalMode : MonoBehaviour {
 	{
 		kills.text = StaticValuesOfGame.totalKills + string.Empty;
 		coinsCollected.text = StaticValuesOfGame.coinsCollected + string.Empty ;
-		time.text = string.Format ("{00}:{001}" , (Mathf.Floor(StaticValuesOfGame.inGameTime /60f)).ToString("00") , (StaticValuesOfGame.inGameTime % 60).ToString("00")) ;
+		time.text = string.Format ("{0}:{1}" , (Mathf.Floor(StaticValuesOfGame.inGameTime /60f)).ToString("00") , (StaticValuesOfGame.inGameTime % 60).ToString("00")) ;
 		objectiveText.text = StaticValuesOfGame.objective;
 		if (transform.name == "PausedMenu")
 		{

@@ -139,7 +139,7 @@ public class NormalModeManager : MonoBehaviour
     private void Timer()
     {
         timeForTimer += Time.deltaTime;
-        timer.text = string.Format("{00}:{001}", Mathf.Floor(timeForTimer / 60).ToString("00"), (timeForTimer % 60).ToString("00"));
+        timer.text = string.Format("{0}:{1}", Mathf.Floor(timeForTimer / 60).ToString("00"), (timeForTimer % 60).ToString("00"));
         StaticValuesOfGame.inGameTime = timeForTimer;
     }
 

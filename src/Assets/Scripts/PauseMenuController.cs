@@ -25,7 +25,7 @@ public class PauseMenuController : MonoBehaviour
     {
         kills.text = StaticValuesOfGame.totalKills + "";
         coinsCollected.text = StaticValuesOfGame.coinsCollected + "";
-        time.text = string.Format("{00}:{001}", Mathf.Floor(StaticValuesOfGame.inGameTime / 60).ToString("00"), (StaticValuesOfGame.inGameTime % 60).ToString("00"));
+        time.text = string.Format("{0}:{1}", Mathf.Floor(StaticValuesOfGame.inGameTime / 60).ToString("00"), (StaticValuesOfGame.inGameTime % 60).ToString("00"));
         waves.text = StaticValuesOfGame.waveNo + "";
     }
 }
