@@ -13,8 +13,8 @@ public class StarsController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		string[] temp = transform.parent.name.Split('n');
-		int levelNo = System.Convert.ToInt32(temp[1]);
+		string[] nameParts = transform.parent.name.Split('n');
+		int levelNo = System.Convert.ToInt32(nameParts[1]);
 		int starsCount = PlayerPrefsHandler.GetStars(levelNo);
 	
 			if (starsCount > 0 && starsCount <= 3)

@@ -207,7 +207,7 @@ public class StickManController : MonoBehaviour {
 		{
 			if (enemy != null)
 			{
-				EnemyController EnemyNavigation = enemy.GetComponent<EnemyController>();
+				EnemyController enemyScript = enemy.GetComponent<EnemyController>();
 				if (rightTarget != null)
 				{
 					if (rightTarget.GetComponent<EnemyController>().health <= 0)
@@ -222,7 +222,7 @@ public class StickManController : MonoBehaviour {
 						leftTarget = null;
 					}
 				}
-				if (EnemyNavigation.health > 0 && EnemyNavigation.distanceFromPlayer <= 20)
+				if (enemyScript.health > 0 && enemyScript.distanceFromPlayer <= 20)
 				{
 					if (rightTarget == null || leftTarget == null)
 					{

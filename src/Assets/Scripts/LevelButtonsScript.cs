@@ -22,17 +22,17 @@ public class LevelButtonsScript : MonoBehaviour
 		for(int i = 0; i < lvlButtons.Count; i++)
         {
             GameObject btnObj = (GameObject)lvlButtons[i];
-            GameObject lockImg = (btnObj.transform.GetChild(0)).gameObject;
+            GameObject starsObj = btnObj.transform.GetChild(0).gameObject;
             Button btn = btnObj.GetComponent<Button>();
             if(PlayerPrefsHandler.IsLevelUnlocked(i))
             {
-                lockImg.SetActive(true);
+                starsObj.SetActive(true);
                 btn.interactable = true;
             }
             else
             {
                 btn.interactable = false;
-                lockImg.SetActive(false);
+                starsObj.SetActive(false);
             }
         }
 	}
