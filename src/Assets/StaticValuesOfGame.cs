@@ -54,7 +54,7 @@ public class StaticValuesOfGame : MonoBehaviour {
                 break;
             case 2:
                 fireRate = (int)(PlayerPrefs.GetInt(PlayerPrefsHandler.gun2LvlPref) * 0.5f) + 3;
-                damagePerSec = (int)(PlayerPrefs.GetInt(PlayerPrefsHandler.gun2LvlPref) * 2) + 10;
+                damagePerSec = PlayerPrefs.GetInt(PlayerPrefsHandler.gun2LvlPref) * 2 + 10;
                 magSize = 500 + (PlayerPrefs.GetInt(PlayerPrefsHandler.gun2LvlPref) * 7);
                 break;
             case 3:
