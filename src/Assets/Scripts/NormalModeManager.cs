@@ -40,7 +40,7 @@ public class NormalModeManager : MonoBehaviour
         }
 
         //objective text assigned
-        //likely game play(missions) assigned
+        //game play (missions) assigned
 
         if (PlayerPrefs.GetInt("levelno") == 1)
         {
